@@ -105,28 +105,27 @@ public class matchwith1 : MonoBehaviour
 	{
 		p_flage_no = PlayerPrefs.GetInt("playerteam");
 		PlayerPrefs.SetInt("team_selected", 1);
-		// Range(0, 9) with int bounds excludes 9, so opponents come only from teams 0..8 even
-		// though the picker offers 0..9.
-		op_flage_no = UnityEngine.Random.Range(0, 9);
+		// Range(0, 10) with int bounds excludes 10, so opponents come from the picker's teams 0..9.
+		op_flage_no = UnityEngine.Random.Range(0, 10);
 		// Each rejection loop redraws until the opponent differs from the player and from every
-		// earlier opponent; with nine candidates and at most five excluded, each loop ends.
+		// earlier opponent; with ten candidates and at most four excluded, each loop ends.
 		while (p_flage_no == op_flage_no)
-			op_flage_no = UnityEngine.Random.Range(0, 9);
+			op_flage_no = UnityEngine.Random.Range(0, 10);
 		PlayerPrefs.SetInt("oponent__group1", op_flage_no);
 		group1 = op_flage_no;
-		op_flage_no = UnityEngine.Random.Range(0, 9);
+		op_flage_no = UnityEngine.Random.Range(0, 10);
 		while (p_flage_no == op_flage_no || op_flage_no == group1)
-			op_flage_no = UnityEngine.Random.Range(0, 9);
+			op_flage_no = UnityEngine.Random.Range(0, 10);
 		PlayerPrefs.SetInt("oponent__group2", op_flage_no);
 		group2 = op_flage_no;
-		op_flage_no = UnityEngine.Random.Range(0, 9);
+		op_flage_no = UnityEngine.Random.Range(0, 10);
 		while (p_flage_no == op_flage_no || op_flage_no == group1 || op_flage_no == group2)
-			op_flage_no = UnityEngine.Random.Range(0, 9);
+			op_flage_no = UnityEngine.Random.Range(0, 10);
 		PlayerPrefs.SetInt("oponent__semifinal", op_flage_no);
 		group3 = op_flage_no;
-		op_flage_no = UnityEngine.Random.Range(0, 9);
+		op_flage_no = UnityEngine.Random.Range(0, 10);
 		while (p_flage_no == op_flage_no || op_flage_no == group1 || op_flage_no == group2 || op_flage_no == group3)
-			op_flage_no = UnityEngine.Random.Range(0, 9);
+			op_flage_no = UnityEngine.Random.Range(0, 10);
 		PlayerPrefs.SetInt("oponent__final", op_flage_no);
 		group4 = op_flage_no;
 		PlayerPrefs.SetInt("player_tournament", p_flage_no);

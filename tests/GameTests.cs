@@ -138,7 +138,7 @@ public class GameTests
 			Run("set playerteam 3", "set status_tounament 1", "load bracket");
 			var opponents = keys.Select(key => PlayerPrefs.GetInt(key)).ToArray();
 			Assert.Equal(4, opponents.Distinct().Count());
-			Assert.All(opponents, team => Assert.InRange(team, 0, 8));
+			Assert.All(opponents, team => Assert.InRange(team, 0, 9));
 			Assert.DoesNotContain(3, opponents);
 			Run("set playerteam 5", "load bracket");
 			Assert.Equal(opponents, keys.Select(key => PlayerPrefs.GetInt(key)));
