@@ -225,8 +225,4 @@ public class CarSelectionGUI : MonoBehaviour
 		if (Input.GetKeyDown(KeyCode.Escape))
 			Application.LoadLevelAsync(2);
 	}
-	
-	public CarSelectionGUI()
-	{
-	}
 }
